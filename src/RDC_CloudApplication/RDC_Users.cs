@@ -1,0 +1,13 @@
+using System;
+
+namespace Remote_Device_Controller_CloudApp
+{
+    public class RDC_Users
+    {
+        public int Id { get; set; }
+        public string email { get; set; }
+        public string password { get; set; }
+        public string fullname { get; set; }
+        public System.DateTime registration_date { get; set; }
+    }
+}
