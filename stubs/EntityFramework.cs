@@ -1,8 +1,7 @@
 // Stand-in for Entity Framework 6 and the SQL Server database behind "name=RDC_Central_DatacenterEntities".
-// No EF6 provider for a database that runs on these machines is served, so this keeps the rows in memory,
-// per entity type and shared by every context, for as long as the process runs. Only the members the
-// project calls are here. Add and Remove take effect at SaveChanges, which numbers each added row's Id
-// as an identity column would.
+// No EF6 provider for a database that runs here is served, so this keeps the rows in memory, per entity
+// type and shared by every context, while the process runs. Add and Remove take effect at SaveChanges,
+// which numbers each added row's Id as an identity column would.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

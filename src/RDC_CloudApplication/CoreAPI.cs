@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 
@@ -39,7 +41,7 @@ namespace Remote_Device_Controller_CloudApp
         {
             RDC_Users user = new RDC_Users();
             user.email = obj.email;
-            user.password = obj.password;
+            user.password = HashPassword(obj.password);
             user.fullname = obj.name;
             user.registration_date = DateTime.Now.Date;
 
@@ -55,6 +57,12 @@ namespace Remote_Device_Controller_CloudApp
 
         public string Remove_RDC_User(string email)
         {
+            // Mono dispatches on the path alone, so the method is checked here too
+            if (WebOperationContext.Current.IncomingRequest.Method != "DELETE")
+            {
+                WebOperationContext.Current.OutgoingResponse.StatusCode = HttpStatusCode.MethodNotAllowed;
+                return null;
+            }
             RDC_Central_DatacenterEntities db = new RDC_Central_DatacenterEntities();
             RDC_Users user = Get_RDC_User(email);
             if (user == null)
@@ -81,10 +89,19 @@ namespace Remote_Device_Controller_CloudApp
             }
             RDC_Users user1 = db.RDC_Users.Find(user.Id);
             user1.email = obj.email;
-            user1.password = obj.password;
+            user1.password = HashPassword(obj.password);
             user1.fullname = obj.name;
             db.SaveChanges();
             return user1;
+        }
+
+        /* This function hashes the password with PBKDF2, the random salt kept before it */
+        private static string HashPassword(string password)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(password, 16, 100000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(kdf.Salt.Concat(kdf.GetBytes(32)).ToArray());
+            }
         }
 
         public string GetAPIStatus()

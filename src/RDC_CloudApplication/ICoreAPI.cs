@@ -25,7 +25,7 @@ namespace Remote_Device_Controller_CloudApp
         RDC_Users Update_RDC_User(RDC_User_DTO obj);
 
 
-        [WebGet(UriTemplate = "/RemoveRDCUser/{email}", ResponseFormat = WebMessageFormat.Json)]
+        [WebInvoke(UriTemplate = "/RemoveRDCUser/{email}", Method = "DELETE", ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
         string Remove_RDC_User(string email);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Remote_Device_Controller_CloudApp
 {
@@ -6,6 +7,7 @@ namespace Remote_Device_Controller_CloudApp
     {
         public int Id { get; set; }
         public string email { get; set; }
+        [IgnoreDataMember]
         public string password { get; set; }
         public string fullname { get; set; }
         public System.DateTime registration_date { get; set; }

@@ -32,6 +32,11 @@ namespace RDC_CloudApplication.Tests
             return client.UploadString(Address + path, json);
         }
 
+        private static string Delete(string path)
+        {
+            return new WebClient().UploadString(Address + path, "DELETE", "");
+        }
+
         [Fact]
         public void StatusIsLive()
         {
@@ -48,6 +53,8 @@ namespace RDC_CloudApplication.Tests
             string all = Get("GetAllRDCUsers");
             Assert.Contains("\"email\":\"ann@example.com\"", all);
             Assert.Contains("\"email\":\"bob@example.com\"", all);
+            Assert.DoesNotContain("password", all);
+            Assert.NotEqual("a1", new CoreAPI().Get_RDC_User("ann@example.com").password);
 
             string ann = Get("GetRDCUser/ann@example.com");
             Assert.Contains("\"fullname\":\"Ann\"", ann);
@@ -58,11 +65,14 @@ namespace RDC_CloudApplication.Tests
         public void UpdateChangesNameAndPassword()
         {
             Post("CreateRDCUser", "{\"email\":\"cy@example.com\",\"password\":\"c1\",\"name\":\"Cy\"}");
+            string c1 = new CoreAPI().Get_RDC_User("cy@example.com").password;
             Post("UpdateRDCUser", "{\"email\":\"cy@example.com\",\"password\":\"c2\",\"name\":\"Cyrus\"}");
 
             string cy = Get("GetRDCUser/cy@example.com");
             Assert.Contains("\"fullname\":\"Cyrus\"", cy);
-            Assert.Contains("\"password\":\"c2\"", cy);
+            string c2 = new CoreAPI().Get_RDC_User("cy@example.com").password;
+            Assert.NotEqual(c1, c2);
+            Assert.NotEqual("c2", c2);
         }
 
         [Fact]
@@ -70,7 +80,8 @@ namespace RDC_CloudApplication.Tests
         {
             Post("CreateRDCUser", "{\"email\":\"dee@example.com\",\"password\":\"d1\",\"name\":\"Dee\"}");
 
-            Assert.Equal("\"Removed Successfully\"", Get("RemoveRDCUser/dee@example.com"));
+            Assert.Throws<WebException>(() => Get("RemoveRDCUser/dee@example.com"));
+            Assert.Equal("\"Removed Successfully\"", Delete("RemoveRDCUser/dee@example.com"));
             Assert.DoesNotContain("dee@example.com", Get("GetAllRDCUsers"));
         }
 
@@ -79,7 +90,7 @@ namespace RDC_CloudApplication.Tests
         {
             Assert.Equal("null", Get("GetRDCUser/nobody@example.com"));
             Assert.Equal("null", Post("UpdateRDCUser", "{\"email\":\"nobody@example.com\",\"password\":\"x\",\"name\":\"X\"}"));
-            Assert.Equal("\"User not found\"", Get("RemoveRDCUser/nobody@example.com"));
+            Assert.Equal("\"User not found\"", Delete("RemoveRDCUser/nobody@example.com"));
         }
 
         [Fact]
