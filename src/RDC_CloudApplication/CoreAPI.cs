@@ -112,9 +112,9 @@ namespace Remote_Device_Controller_CloudApp
         public void submitResponse(ResponseDTO response)
         {
             RDC_Central_DatacenterEntities db = new RDC_Central_DatacenterEntities();
-            Transaction _t = new Transaction();
-            _t.response = response.response;
-            db.Transactions.Add(_t);
+            Transaction transaction = new Transaction();
+            transaction.response = response.response;
+            db.Transactions.Add(transaction);
             db.SaveChanges();
         }
 
