@@ -123,12 +123,12 @@ namespace Remote_Device_Controller_CloudApp
         public string GetResponse()
         {
             RDC_Central_DatacenterEntities db = new RDC_Central_DatacenterEntities();
-            List<Transaction> obj = db.Transactions.ToList();
-            if (obj.Count == 0)
+            List<Transaction> transactions = db.Transactions.ToList();
+            if (transactions.Count == 0)
             {
                 return null;
             }
-            return obj[obj.Count - 1].response;
+            return transactions[transactions.Count - 1].response;
         }
     }
 }
